@@ -805,7 +805,7 @@ namespace SigRESTHost
                     string results = "";
 
                     CmdStr = ReadStreamToString(data);
-                    Sig.LCDSendCmdString(CmdStr, SendCmdStrStringParamsTemp.ReturnCount, results, SendCmdStrStringParamsTemp.TimeOut);
+                    Sig.LCDSendCmdString(CmdStr, SendCmdStrStringParamsTemp.ReturnCount, ref results, SendCmdStrStringParamsTemp.TimeOut);
                     return results;
                 }
             }
@@ -837,7 +837,7 @@ namespace SigRESTHost
                     byte[] UTFBytes = ReadStreamToBytes(data);
                     string CmdStr = ToHexString(UTFBytes);
                     string results = "";
-                    Sig.LCDSendCmdString(CmdStr, SendCmdStrStringParamsTemp.ReturnCount, results, SendCmdStrStringParamsTemp.TimeOut);
+                    Sig.LCDSendCmdString(CmdStr, SendCmdStrStringParamsTemp.ReturnCount, ref results, SendCmdStrStringParamsTemp.TimeOut);
                     return results;
                 }
             }
@@ -1902,13 +1902,13 @@ namespace SigRESTHost
         {
             try
             {
-                Sig.SetTabletRotation(Convert.ToInt32(pos));
+                Sig.SetTabletType(Convert.ToInt32(pos));
             }
             catch { }
         }
         public int GetTabletType()
         {
-            return Sig.GetTabletRotation();
+            return Sig.GetTabletType();
         }
         public void SetServerTabletType(string pos)
         {
