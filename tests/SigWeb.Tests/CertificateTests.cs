@@ -86,7 +86,7 @@ namespace SigWeb.Tests
             X509Certificate2 offered = Offer(200);
             Configure(Url("pfxConfigurations.xml"));
 
-            Assert.Equal(Constants.WEEK_IN_MS, SigWebCertUpdater.Update());
+            Assert.True(SigWebCertUpdater.Update() == Constants.WEEK_IN_MS, NewLog());
             Assert.Equal(offered.Thumbprint, new CertificateBindingConfiguration().Query(SigWebEndPoint)[0].Thumbprint);
             Assert.Equal(DaysLeft(offered).ToString(), Rest.Get("DaysUntilCertificateExpires"));
             Assert.Contains(Messages.CertificateExpired, NewLog());
@@ -166,16 +166,19 @@ namespace SigWeb.Tests
         // Makes, with openssl, a certificate valid for the given days in a password-protected
         // PKCS#12 that Mono can read, and returns its path. A key whose private exponent starts
         // with a zero byte is made again: Mono's store then gives the certificate back without
-        // its key (its TLS layer rejects the padded encoding Mono makes of it).
+        // its key (its TLS layer rejects the padded encoding Mono makes of it); so is one with a
+        // leading zero byte in another private part, which Mono's store may drop the same way.
         private static string MakePfx(string name, int days)
         {
             string basePath = Path.Combine(Work, name);
+            RSAParameters key;
             do
             {
                 OpenSsl("req -x509 -newkey rsa:2048 -nodes -keyout " + basePath + ".key -out " + basePath + ".pem -days " + days + " -subj /CN=" + name + ".sigweb-tests.example");
                 OpenSsl("pkcs12 -export -legacy -in " + basePath + ".pem -inkey " + basePath + ".key -out " + basePath + ".pfx -passout pass:" + Password);
+                key = ((RSA)Load(basePath + ".pfx").PrivateKey).ExportParameters(true);
             }
-            while (((RSA)Load(basePath + ".pfx").PrivateKey).ExportParameters(true).D[0] == 0);
+            while (new[] { key.D, key.P, key.Q, key.DP, key.DQ, key.InverseQ }.Any(part => part[0] == 0));
             return basePath + ".pfx";
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.ServiceProcess;
 using Xunit;
@@ -37,6 +38,16 @@ namespace SigWeb.Tests
                 Call(service, "OnStop");
             }
             Assert.Throws<AggregateException>(() => Rest.Get(""));
+        }
+
+        [Fact]
+        public void InstallerInstallsTheSigRestServiceToStartAutomatically()
+        {
+            var installers = new ProjectInstaller().Installers;
+            var service = installers.OfType<ServiceInstaller>().Single();
+            Assert.Equal(new SigREST().ServiceName, service.ServiceName);
+            Assert.Equal(ServiceStartMode.Automatic, service.StartType);
+            Assert.Equal(ServiceAccount.LocalSystem, installers.OfType<ServiceProcessInstaller>().Single().Account);
         }
     }
 }
