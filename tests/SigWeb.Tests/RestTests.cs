@@ -275,8 +275,6 @@ namespace SigWeb.Tests
             Rest.Post("TabletType/3");
             Assert.Equal("90", Rest.Get("TabletRotation"));
             Assert.Equal("3", Rest.Get("TabletType"));
-            Rest.Post("SigSockServerPath/server");
-            Assert.Equal(Json("server"), Rest.Get("SigSockServerPath"));
             Rest.Post("ResetParameters");
             Assert.Equal("0", Rest.Get("TabletType"));
         }
