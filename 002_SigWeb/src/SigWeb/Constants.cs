@@ -14,7 +14,10 @@ namespace SigWeb
         /// days in milliseconds would overflow.
         /// </summary>
         public const int WEEK_IN_MS = 604800000;
-        public const int DAY_IN_MS = 172800000;
+        /// <summary>
+        /// 24 × 60 × 60 × 1000 = 86400000 ms.
+        /// </summary>
+        public const int DAY_IN_MS = 86400000;
         /// <summary>
         /// 30 × 60 × 1000 = 1800000 ms.
         /// </summary>
