@@ -62,8 +62,8 @@ namespace SigWeb
                     }
                 }
 
-                // If the host fails to start, the catch below logs it and the updater thread is
-                // never created.
+                // If the host fails to start, the catch below logs it and rethrows, so the start
+                // fails and the updater thread is never created.
                 SigWebHost.Start();
 
                 certificateUpdaterThread = new Thread(() =>
@@ -110,6 +110,7 @@ namespace SigWeb
             catch (Exception ex)
             {
                 EventLog.WriteEntry("SigREST", "SigWeb Critical Error: " + ex.Message + Environment.NewLine + ex.StackTrace, EventLogEntryType.Error);
+                throw;
             }
         }
 
