@@ -426,8 +426,7 @@ namespace SigRESTHost
         }
         public int GetEventStatus()
         {
-            int ret = EventStatus;
-            EventStatus = 0;
+            int ret = System.Threading.Interlocked.Exchange(ref EventStatus, 0);
             if (Sig.IsPenDown())
             {
                 ret |= PenDownStatus;
@@ -699,11 +698,15 @@ namespace SigRESTHost
                     {
                         throw new FaultException<string>("INVALID URL");
                     }
-                    WebClient Client = new WebClient();
-                    Client.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
-                    Stream stream = Client.OpenRead(ImageUri);
-                    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(stream);
-                    Sig.LCDSendGraphic(GLcd.Dest, GLcd.Mode, (int)GLcd.Xp, (int)GLcd.Yp, bitmap);
+                    using (WebClient Client = new WebClient())
+                    {
+                        Client.Headers.Add("user-agent", "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.2; .NET CLR 1.0.3705;)");
+                        using (Stream stream = Client.OpenRead(ImageUri))
+                        using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(stream))
+                        {
+                            Sig.LCDSendGraphic(GLcd.Dest, GLcd.Mode, (int)GLcd.Xp, (int)GLcd.Yp, bitmap);
+                        }
+                    }
                 }
             }
             else
@@ -772,6 +775,7 @@ namespace SigRESTHost
                         }
                     }
                     Sig.LCDSendGraphic(LcdWriteImageStreamTepParams.Dest, LcdWriteImageStreamTepParams.Mode, (int)LcdWriteImageStreamTepParams.Xp, (int)LcdWriteImageStreamTepParams.Yp, bitmap);
+                    bitmap.Dispose();
                 }
             }
             else
@@ -1243,6 +1247,7 @@ namespace SigRESTHost
 
             int BytesRead;
             var SigStr = "";
+            Decoder CharDecoder = Encoding.Default.GetDecoder();
             while ((BytesRead = Strm.Read(TransferBytes, 0, TransferBytes.Length)) > 0)
             {
                 byte[] WorkBytes = new byte[BytesRead];
@@ -1250,7 +1255,9 @@ namespace SigRESTHost
                 {
                     WorkBytes[ByteCount] = TransferBytes[ByteCount];
                 }
-                SigStr += Encoding.Default.GetString(WorkBytes);
+                char[] WorkChars = new char[CharDecoder.GetCharCount(WorkBytes, 0, BytesRead)];
+                CharDecoder.GetChars(WorkBytes, 0, BytesRead, WorkChars, 0);
+                SigStr += new string(WorkChars);
             }
 
             return SigStr;
@@ -1261,6 +1268,7 @@ namespace SigRESTHost
 
             int BytesRead;
             var SigStr = "";
+            Decoder CharDecoder = Encoding.UTF8.GetDecoder();
             while ((BytesRead = Strm.Read(TransferBytes, 0, TransferBytes.Length)) > 0)
             {
                 byte[] WorkBytes = new byte[BytesRead];
@@ -1268,7 +1276,9 @@ namespace SigRESTHost
                 {
                     WorkBytes[ByteCount] = TransferBytes[ByteCount];
                 }
-                SigStr += Encoding.UTF8.GetString(WorkBytes);
+                char[] WorkChars = new char[CharDecoder.GetCharCount(WorkBytes, 0, BytesRead)];
+                CharDecoder.GetChars(WorkBytes, 0, BytesRead, WorkChars, 0);
+                SigStr += new string(WorkChars);
             }
 
             return SigStr;
@@ -1690,7 +1700,7 @@ namespace SigRESTHost
             MemoryStream Ms = new MemoryStream();
 
             Ig.Save(Ms, ImageFormat.Jpeg);
-            var resstr = Convert.ToBase64String(Ms.GetBuffer());
+            var resstr = Convert.ToBase64String(Ms.ToArray());
             return resstr;
         }
         public string Version()
@@ -2101,7 +2111,7 @@ namespace SigRESTHost
                     byte bt;
                     Len = CmdStr.Length;
                     CmdBytes = new byte[Len / 2];
-                    for (i = 0; i < Len; i += 2)
+                    for (i = 0; i + 1 < Len; i += 2)
                     {
                         bt = (byte)((((byte)FromAsciiHex(CmdStr[i])) << 4) | ((byte)FromAsciiHex(CmdStr[i + 1])));
                         CmdBytes[Index++] = bt;
