@@ -1562,8 +1562,8 @@ namespace SigRESTHost
             {
                 lock (_SYNC_LOCK)
                 {
-                    SigWinString Sig = new SigWinString(str);
-                    SigRESTHost.Sig.SetSigWindow(Sig.Coord, Sig.Xp, Sig.Yp, Sig.Xs, Sig.Ys);
+                    SigWinString Win = new SigWinString(str);
+                    Sig.SetSigWindow(Win.Coord, Win.Xp, Win.Yp, Win.Xs, Win.Ys);
                 }
             }
             else
@@ -1616,7 +1616,7 @@ namespace SigRESTHost
         }
         public Stream GetAccessPolicy()
         {
-            var strResult = Resources.XMLFile1;
+            var strResult = Resources.ClientAccessPolicy;
             WebOperationContext.Current.OutgoingResponse.ContentType = "text/xml";
 
             MemoryStream Ms = new MemoryStream();

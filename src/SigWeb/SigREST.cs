@@ -76,12 +76,12 @@ namespace SigWeb
 
                             // The returned wait is treated as milliseconds, matching the
                             // FromMilliseconds conversion below.
-                            int iWaitSeconds = SigWebCertUpdater.Update();
+                            int iWaitMilliseconds = SigWebCertUpdater.Update();
 
-                            EventLog.WriteEntry("SigREST", "SigWeb Certificate Updater Process set to run in " + TimeSpan.FromMilliseconds(iWaitSeconds).TotalHours.ToString() + " hours.");
+                            EventLog.WriteEntry("SigREST", "SigWeb Certificate Updater Process set to run in " + TimeSpan.FromMilliseconds(iWaitMilliseconds).TotalHours.ToString() + " hours.");
 
                             //Sleep in 30 min
-                            int iCheckTimes = iWaitSeconds / 30000 / 60;
+                            int iCheckTimes = iWaitMilliseconds / 30000 / 60;
 
                             // Whole 30-minute periods, truncated: 7,200,000 ms gives 4 sleeps;
                             // under 1,800,000 ms gives none, so Update runs again immediately.

@@ -85,9 +85,9 @@ namespace SigRESTHost.Properties {
         /// <summary>
         ///   Looks up a localized string similar to the clientaccesspolicy.xml file.
         /// </summary>
-        internal static string XMLFile1 {
+        internal static string ClientAccessPolicy {
             get {
-                return ResourceManager.GetString("XMLFile1", resourceCulture);
+                return ResourceManager.GetString("ClientAccessPolicy", resourceCulture);
             }
         }
     }
