@@ -11,7 +11,7 @@ using Xunit;
 
 namespace SigWeb.Tests
 {
-    /// <summary>The REST jobs, over http against the host that SigWebHost.Start() opens.</summary>
+    /// <summary>The REST routes, over http against the host that SigWebHost.Start() opens.</summary>
     [Collection("host")]
     public class RestTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SigWeb.Tests
 {
-    /// <summary>Job 1: SigREST started and stopped as mono-service does, through OnStart and OnStop.</summary>
+    /// <summary>SigREST started and stopped as mono-service does, through OnStart and OnStop.</summary>
     public class ServiceTests
     {
         private static void Call(ServiceBase service, string name, params object[] args)
