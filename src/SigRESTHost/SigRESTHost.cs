@@ -1100,7 +1100,7 @@ namespace SigRESTHost
             try
             {
                 SslCertBinding.Net.ICertificateBindingConfiguration sslCertificateBinding = new SslCertBinding.Net.CertificateBindingConfiguration();
-                System.Net.IPEndPoint iep = new System.Net.IPEndPoint(System.Net.IPAddress.Parse("0.0.0.0"), 47290);
+                System.Net.IPEndPoint iep = new System.Net.IPEndPoint(System.Net.IPAddress.Any, 47290);
                 SslCertBinding.Net.CertificateBinding targetBinding = sslCertificateBinding.Query(iep)[0];
                 if (targetBinding != null)
                    return GetCertificateByThumbprint(targetBinding.Thumbprint);

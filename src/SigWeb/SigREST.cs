@@ -81,7 +81,7 @@ namespace SigWeb
                             EventLog.WriteEntry("SigREST", "SigWeb Certificate Updater Process set to run in " + TimeSpan.FromMilliseconds(iWaitMilliseconds).TotalHours.ToString() + " hours.");
 
                             //Sleep in 30 min
-                            int iCheckTimes = iWaitMilliseconds / 30000 / 60;
+                            int iCheckTimes = iWaitMilliseconds / Constants.HALF_HR_IN_MS;
 
                             // Whole 30-minute periods, truncated: 7,200,000 ms gives 4 sleeps;
                             // under 1,800,000 ms gives none, so Update runs again immediately.
@@ -90,7 +90,7 @@ namespace SigWeb
                                 if (!updateCert)
                                     return;
 
-                                Thread.Sleep(30000 * 60);
+                                Thread.Sleep(Constants.HALF_HR_IN_MS);
                             }
                         }
                     }
