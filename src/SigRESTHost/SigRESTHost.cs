@@ -661,7 +661,7 @@ namespace SigRESTHost
                 lock (_SYNC_LOCK)
                 {
                     LcdWinString Lcd = new LcdWinString(str);
-                    Sig.LCDSetWindow((int)Lcd.Xp, (int)Lcd.Yp, (int)Lcd.Xs, (int)Lcd.Ys);
+                    Sig.LCDSetWindow(Lcd.Xp, Lcd.Yp, Lcd.Xs, Lcd.Ys);
                 }
             }
             else
@@ -676,7 +676,7 @@ namespace SigRESTHost
                 lock (_SYNC_LOCK)
                 {
                     LcdRefreshString Lcd = new LcdRefreshString(str);
-                    Sig.LCDRefresh(Lcd.Mode, (int)Lcd.Xp, (int)Lcd.Yp, (int)Lcd.Xs, (int)Lcd.Ys);
+                    Sig.LCDRefresh(Lcd.Mode, Lcd.Xp, Lcd.Yp, Lcd.Xs, Lcd.Ys);
                 }
             }
             else
@@ -704,7 +704,7 @@ namespace SigRESTHost
                         using (Stream stream = Client.OpenRead(ImageUri))
                         using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(stream))
                         {
-                            Sig.LCDSendGraphic(GLcd.Dest, GLcd.Mode, (int)GLcd.Xp, (int)GLcd.Yp, bitmap);
+                            Sig.LCDSendGraphic(GLcd.Dest, GLcd.Mode, GLcd.Xp, GLcd.Yp, bitmap);
                         }
                     }
                 }
@@ -750,7 +750,7 @@ namespace SigRESTHost
                 {
                     int Ypixel, Xpixel;
                     int ImageIndex = 0;
-                    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap((int)LcdWriteImageStreamTepParams.Xs, (int)LcdWriteImageStreamTepParams.Ys);
+                    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(LcdWriteImageStreamTepParams.Xs, LcdWriteImageStreamTepParams.Ys);
                     byte[] TransferBytes = new byte[10000];
                     Int32 BytesRead = data.Read(TransferBytes, 0, TransferBytes.Length);
                     for (Ypixel = 0; Ypixel < LcdWriteImageStreamTepParams.Ys; Ypixel++)
@@ -774,7 +774,7 @@ namespace SigRESTHost
                             ImageIndex++;
                         }
                     }
-                    Sig.LCDSendGraphic(LcdWriteImageStreamTepParams.Dest, LcdWriteImageStreamTepParams.Mode, (int)LcdWriteImageStreamTepParams.Xp, (int)LcdWriteImageStreamTepParams.Yp, bitmap);
+                    Sig.LCDSendGraphic(LcdWriteImageStreamTepParams.Dest, LcdWriteImageStreamTepParams.Mode, LcdWriteImageStreamTepParams.Xp, LcdWriteImageStreamTepParams.Yp, bitmap);
                     bitmap.Dispose();
                 }
             }
@@ -980,9 +980,7 @@ namespace SigRESTHost
 
         private byte ToByte(byte UNib, byte LNib)
         {
-            byte Ret;
-            Ret = (byte)((ToNib(UNib) << 4) | ToNib(LNib));
-            return Ret;
+            return (byte)((ToNib(UNib) << 4) | ToNib(LNib));
         }
         public void Reload()
         {
@@ -1234,12 +1232,10 @@ namespace SigRESTHost
         }
         public int GetTotalPoints()
         {
-            int temp;
             lock(SigStrLock)
             {
-                temp = Sig.NumberOfTabletPoints();
+                return Sig.NumberOfTabletPoints();
             }
-            return temp;                           
         }
         public string ReadStreamToString(Stream Strm)
         {
@@ -1289,7 +1285,7 @@ namespace SigRESTHost
 
             var StreamsBytes = new byte[] { };
             byte[] TempBytes;
-            int BytesRead, Index = 0; ;
+            int BytesRead, Index = 0;
 
             while ((BytesRead = Strm.Read(TransferBytes, 0, TransferBytes.Length)) > 0)
             {
@@ -1537,14 +1533,12 @@ namespace SigRESTHost
         public string KeyReceiptAscii()
         {
             WebOperationContext.Current.OutgoingResponse.ContentType = "text/plain";
-            string tmpStr = Sig.GetKeyReceiptAscii();
-            return tmpStr;
+            return Sig.GetKeyReceiptAscii();
         }
         public string SigReceiptAscii()
         {
             WebOperationContext.Current.OutgoingResponse.ContentType = "text/plain";
-            string tmpStr = Sig.GetSigReceiptAscii();
-            return tmpStr;
+            return Sig.GetSigReceiptAscii();
         }
 
         public void ClearSignature()
@@ -1607,8 +1601,7 @@ namespace SigRESTHost
         }
         public string GetStatus()
         {
-            var message = "Topaz REST interface up and running.  Please see /TopazRESTDocs for more";
-            return message;
+            return "Topaz REST interface up and running.  Please see /TopazRESTDocs for more";
         }
         public string GetRESTDocs()
         {
@@ -1700,14 +1693,12 @@ namespace SigRESTHost
             MemoryStream Ms = new MemoryStream();
 
             Ig.Save(Ms, ImageFormat.Jpeg);
-            var resstr = Convert.ToBase64String(Ms.ToArray());
-            return resstr;
+            return Convert.ToBase64String(Ms.ToArray());
         }
         public string Version()
         {
             WebOperationContext.Current.OutgoingResponse.ContentType = "text/plain";
-            string tmpStr = Sig.GetVersionString();
-            return tmpStr;
+            return Sig.GetVersionString();
         }
         public void SetSaveSigInfo(string value)
         {
@@ -2108,13 +2099,11 @@ namespace SigRESTHost
                     CmdStr = ReadStreamToString(data);
                     byte[] CmdBytes;
                     int Len, Index = 0, i;
-                    byte bt;
                     Len = CmdStr.Length;
                     CmdBytes = new byte[Len / 2];
                     for (i = 0; i + 1 < Len; i += 2)
                     {
-                        bt = (byte)((((byte)FromAsciiHex(CmdStr[i])) << 4) | ((byte)FromAsciiHex(CmdStr[i + 1])));
-                        CmdBytes[Index++] = bt;
+                        CmdBytes[Index++] = (byte)((FromAsciiHex(CmdStr[i]) << 4) | FromAsciiHex(CmdStr[i + 1]));
                     }
                     Sig.PutTabletData(CmdBytes);
                 }
