@@ -117,11 +117,11 @@ namespace SigWeb
         MB_SERVICE_NOTIFICATION_NT3X = 0x00040000, //Windows NT/2000 or later: Windows NT 4.0 and earlier: The caller is a service notifying the user of an event.The function 
                                                     //displays a message box on the current active desktop, even if there is no user logged on to the computer.
                                                     //Terminal Services: If the calling thread has an impersonation token, the function directs the message box to the session specified in the impersonation token.
-        MB_TOPMOST = 0x00040000, //Windows 95/98/Me: The message box is created with the WS_EX_TOPMOST window style.
         /// <summary>
         /// MB_TOPMOST shares 0x00040000 with MB_SERVICE_NOTIFICATION_NT3X. Enum.ToString or parsing
         /// cannot tell these two apart, and either name sets the same bit.
         /// </summary>
+        MB_TOPMOST = 0x00040000, //Windows 95/98/Me: The message box is created with the WS_EX_TOPMOST window style.
         MB_RIGHT = 0x00080000, //The text is right - justified.
         MB_RTLREADING = 0x00100000, //Displays message and caption text using right - to - left reading order on Hebrew and Arabic systems.
         MB_SERVICE_NOTIFICATION = 0x00200000 //Windows 95/98/Me, Windows NT 4.0 or later: The caller is a service notifying the user of an event.The function 
