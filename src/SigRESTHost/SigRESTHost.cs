@@ -29,7 +29,7 @@ namespace SigRESTHost
 
         private string DocumentationString = "SigWeb REST Interface, document currently under construction";
         static Stream TabletStream = new TabletEventStream();
-        private static LcdWriteImageStreamString LcdWriteImageStreamTepParams;
+        private static LcdWriteImageStreamString LcdWriteImageStreamParamsTemp;
 
         private volatile bool GettingImage = false;
         static int NumPointsLast = 0;
@@ -734,7 +734,7 @@ namespace SigRESTHost
             {
                 lock (_SYNC_LOCK)
                 {
-                    LcdWriteImageStreamTepParams = new LcdWriteImageStreamString(value);
+                    LcdWriteImageStreamParamsTemp = new LcdWriteImageStreamString(value);
                 }
             }
             else
@@ -750,12 +750,12 @@ namespace SigRESTHost
                 {
                     int Ypixel, Xpixel;
                     int ImageIndex = 0;
-                    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(LcdWriteImageStreamTepParams.Xs, LcdWriteImageStreamTepParams.Ys);
+                    System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(LcdWriteImageStreamParamsTemp.Xs, LcdWriteImageStreamParamsTemp.Ys);
                     byte[] TransferBytes = new byte[10000];
                     Int32 BytesRead = data.Read(TransferBytes, 0, TransferBytes.Length);
-                    for (Ypixel = 0; Ypixel < LcdWriteImageStreamTepParams.Ys; Ypixel++)
+                    for (Ypixel = 0; Ypixel < LcdWriteImageStreamParamsTemp.Ys; Ypixel++)
                     {
-                        for (Xpixel = 0; Xpixel < LcdWriteImageStreamTepParams.Xs; Xpixel++)
+                        for (Xpixel = 0; Xpixel < LcdWriteImageStreamParamsTemp.Xs; Xpixel++)
                         {
                             int value;
                             if (ImageIndex < BytesRead) value = TransferBytes[ImageIndex];
@@ -774,7 +774,7 @@ namespace SigRESTHost
                             ImageIndex++;
                         }
                     }
-                    Sig.LCDSendGraphic(LcdWriteImageStreamTepParams.Dest, LcdWriteImageStreamTepParams.Mode, LcdWriteImageStreamTepParams.Xp, LcdWriteImageStreamTepParams.Yp, bitmap);
+                    Sig.LCDSendGraphic(LcdWriteImageStreamParamsTemp.Dest, LcdWriteImageStreamParamsTemp.Mode, LcdWriteImageStreamParamsTemp.Xp, LcdWriteImageStreamParamsTemp.Yp, bitmap);
                     bitmap.Dispose();
                 }
             }
@@ -1066,9 +1066,9 @@ namespace SigRESTHost
                     }
                 }
 
-                var ExirationDate = Convert.ToDateTime(Certificate.GetExpirationDateString());
+                var ExpirationDate = Convert.ToDateTime(Certificate.GetExpirationDateString());
 
-                return (int)((ExirationDate.Date - DateTime.Now.Date).TotalDays);
+                return (int)((ExpirationDate.Date - DateTime.Now.Date).TotalDays);
 
 
             }
@@ -1142,10 +1142,10 @@ namespace SigRESTHost
                     {
                         if (c.Subject.Contains(CN) && c.Subject.Contains(C) && c.Subject.Contains(S) && c.Subject.Contains(O) && c.Subject.Contains(L))
                         {
-                            var ExirationDate = Convert.ToDateTime(c.GetExpirationDateString());
-                            if (DaysTemp < (int)((ExirationDate.Date - DateTime.Now.Date).TotalDays))
+                            var ExpirationDate = Convert.ToDateTime(c.GetExpirationDateString());
+                            if (DaysTemp < (int)((ExpirationDate.Date - DateTime.Now.Date).TotalDays))
                             {
-                                DaysTemp = (int)((ExirationDate.Date - DateTime.Now.Date).TotalDays);
+                                DaysTemp = (int)((ExpirationDate.Date - DateTime.Now.Date).TotalDays);
                                 GoodCert = c;
                             }
                         }
@@ -1175,10 +1175,10 @@ namespace SigRESTHost
                     {
                         if (c.Subject.Contains(CN))
                         {
-                            var ExirationDate = Convert.ToDateTime(c.GetExpirationDateString());
-                            if (DaysTemp < (int)((ExirationDate.Date - DateTime.Now.Date).TotalDays))
+                            var ExpirationDate = Convert.ToDateTime(c.GetExpirationDateString());
+                            if (DaysTemp < (int)((ExpirationDate.Date - DateTime.Now.Date).TotalDays))
                             {
-                                DaysTemp = (int)((ExirationDate.Date - DateTime.Now.Date).TotalDays);
+                                DaysTemp = (int)((ExpirationDate.Date - DateTime.Now.Date).TotalDays);
                                 GoodCert = c;
                             }
                         }
